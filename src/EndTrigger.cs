@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Hands level completion to the assigned GameManager.
+/// </summary>
+public class EndTrigger : MonoBehaviour
+{
+
+    public GameManager gameManager;
+
+    void OnTriggerEneter()
+    {
+        gameManager.CompleteLevel();
+    }
+}
