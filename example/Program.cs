@@ -8,8 +8,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// The start: does the engine's part. Loads the menu, then reads commands from standard input, one
-/// a line, with frames of 0.02 s, until the input ends or the game quits.
+/// The start: does the engine's part. Loads the menu, then reads commands, one a line, with frames of
+/// 0.02 s, until the input ends or the game quits.
 /// </summary>
 public static class Program
 {
@@ -18,14 +18,13 @@ public static class Program
         bool quit = false;
         Scenes.Start();
         Application.quitting += () => quit = true;
-        Console.WriteLine("Menu loaded. Commands: frames N, click NAME, select difficulty|control N, slide V, "
-            + "hit NAME, enter NAME, ad watched|skipped, state");
+        Console.WriteLine("Menu loaded; commands are listed in README.md.");
         string line;
         while (!quit && (line = Console.ReadLine()) != null)
             Run(line);
     }
 
-    // Runs one command; a scene load it asked for takes effect when it is over.
+    // Runs one command; a scene load that it asks for takes effect when it is over.
     public static void Run(string line)
     {
         var words = line.Trim().Split(' ', 2);
@@ -43,11 +42,8 @@ public static class Program
                 case "slide": Get<Slider>("Volume").value = float.Parse(arg, CultureInfo.InvariantCulture); break;
                 case "hit": Get<Transform>("Player").gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Get<Collider>(arg) }); break;
                 case "enter": Get<Transform>(arg).gameObject.SendMessage("OnTriggerEnter"); break;
-                case "ad":
-                    if (!RewardBasedVideoAd.Instance.onScreen)
-                        throw new InvalidOperationException("no rewarded video on screen");
-                    RewardBasedVideoAd.Instance.Close(arg == "watched");
-                    break;
+                case "ad" when RewardBasedVideoAd.Instance.onScreen: RewardBasedVideoAd.Instance.Close(arg == "watched"); break;
+                case "ad": Console.WriteLine("no rewarded video on screen"); break;
                 case "state": State(); break;
                 default: Console.WriteLine($"unknown command: '{line}'"); break;
             }
@@ -59,9 +55,8 @@ public static class Program
         SceneManager.Apply();
     }
 
-    static T Get<T>(string name) =>
-        GameObject.Find(name) is GameObject o && o.GetComponent<T>() is T c ? c
-            : throw new ArgumentException($"no active {name} with a {typeof(T).Name}");
+    static T Get<T>(string name) => GameObject.Find(name) is GameObject o && o.GetComponent<T>() is T c ? c
+        : throw new ArgumentException($"no active {name} with a {typeof(T).Name}");
 
     static void State()
     {
@@ -69,14 +64,11 @@ public static class Program
         Console.WriteLine("prefs: " + string.Join(", ", PlayerPrefs.Keys.Select(k => $"{k}={PlayerPrefs.GetInt(k)}")));
         foreach (var o in Engine.objects.Where(o => o.active))
         {
-            string text = o.GetComponent<Text>()?.text ?? o.GetComponent<TMP_Text>()?.text;
-            var slider = o.GetComponent<Slider>();
-            var dropdown = o.GetComponent<TMP_Dropdown>();
+            var text = o.GetComponent<Text>()?.text ?? o.GetComponent<TMP_Text>()?.text;
+            var value = o.GetComponent<Slider>()?.value ?? o.GetComponent<TMP_Dropdown>()?.value;
             var audio = o.GetComponent<AudioSource>();
-            Console.WriteLine($"  {o.name} {o.transform.position}"
-                + (text != null ? $" text \"{text}\"" : "")
-                + (slider != null ? FormattableString.Invariant($" value {slider.value}") : "")
-                + (dropdown != null ? $" value {dropdown.value}" : "")
+            Console.WriteLine(FormattableString.Invariant($"  {o.name} {o.transform.position}")
+                + (text != null ? $" text \"{text}\"" : "") + (value != null ? FormattableString.Invariant($" value {value}") : "")
                 + (audio != null ? FormattableString.Invariant($" volume {audio.volume}") + (audio.isPlaying ? " playing" : "") : ""));
         }
     }

@@ -6,10 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-/// <summary>
-/// The scene files' part: the build list, and for each scene the objects it holds with their public
-/// fields wired as the scene file would.
-/// </summary>
+/// <summary>The scene files' part: the build list, and each scene's objects wired as its file would.</summary>
 public static class Scenes
 {
     // What each button's onClick calls in the loaded scene.
@@ -37,16 +34,13 @@ public static class Scenes
         var menu = Add<mainMenu>("Menu");
         Add<AudioSource>("Music").Play();
         var options = new GameObject("Options");
-        var difficulty = Add<TMP_Dropdown>("Difficulty");
-        difficulty.value = 1;
-        var control = Add<TMP_Dropdown>("Control");
-        var label = Add<TMP_Text>("ControlLabel");
-        label.text = "Control type";
         var optionsMenu = options.AddComponent<optionsMenu>();
-        optionsMenu.m_Dropdown = difficulty;
-        optionsMenu.move_Dropdown = control;
-        optionsMenu.move_text = label;
-        options.AddComponent<moveType>().m_Dropdown = control;
+        optionsMenu.m_Dropdown = Add<TMP_Dropdown>("Difficulty");
+        optionsMenu.m_Dropdown.value = 1;
+        optionsMenu.move_Dropdown = Add<TMP_Dropdown>("Control");
+        optionsMenu.move_text = Add<TMP_Text>("ControlLabel");
+        optionsMenu.move_text.text = "Control type";
+        options.AddComponent<moveType>().m_Dropdown = optionsMenu.move_Dropdown;
         options.AddComponent<changeVolume>().volume = Add<Slider>("Volume");
         clicks["Play"] = menu.PlayGame;
         clicks["Levels"] = menu.PlayGameLevels;

@@ -1,9 +1,9 @@
-// Stand-ins for Unity's UI (UnityEngine.UI, UnityEngine.Events) and TextMeshPro (TMPro): the
-// members that src/ calls. Setting a different value fires onValueChanged, as a user's change does.
+// Stand-ins for Unity's UI (UnityEngine.UI, with UnityEvent) and TextMeshPro (TMPro): the members
+// that src/ calls. Setting a different value fires onValueChanged, as a user's change does.
 using System.Collections.Generic;
-using UnityEngine.Events;
+using UnityEngine.UI;
 
-namespace UnityEngine.Events
+namespace UnityEngine.UI
 {
     public delegate void UnityAction<T0>(T0 arg0);
 
@@ -13,62 +13,36 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
 
-        public void Invoke(T0 arg0)
-        {
-            foreach (var l in listeners.ToArray())
-                l(arg0);
-        }
-
         // A control's value setter: a different value is kept and fired.
         internal void Set(ref T0 field, T0 value)
         {
-            if (!EqualityComparer<T0>.Default.Equals(field, value))
-            {
-                field = value;
-                Invoke(value);
-            }
+            if (EqualityComparer<T0>.Default.Equals(field, value))
+                return;
+            field = value;
+            foreach (var l in listeners.ToArray())
+                l(value);
         }
     }
-}
 
-namespace UnityEngine.UI
-{
     public class Button : Component { }
-
-    public class Text : Component
-    {
-        public string text = "";
-    }
+    public class Text : Component { public string text = ""; }
 
     public class Slider : Component
     {
         float m_Value;
         public readonly UnityEvent<float> onValueChanged = new UnityEvent<float>();
-
-        public float value
-        {
-            get => m_Value;
-            set => onValueChanged.Set(ref m_Value, value);
-        }
+        public float value { get => m_Value; set => onValueChanged.Set(ref m_Value, value); }
     }
 }
 
 namespace TMPro
 {
-    public class TMP_Text : UnityEngine.Component
-    {
-        public string text = "";
-    }
+    public class TMP_Text : UnityEngine.Component { public string text = ""; }
 
     public class TMP_Dropdown : UnityEngine.Component
     {
         int m_Value;
         public readonly UnityEvent<int> onValueChanged = new UnityEvent<int>();
-
-        public int value
-        {
-            get => m_Value;
-            set => onValueChanged.Set(ref m_Value, value);
-        }
+        public int value { get => m_Value; set => onValueChanged.Set(ref m_Value, value); }
     }
 }
