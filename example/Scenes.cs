@@ -53,6 +53,7 @@ public static class Scenes
         var player = new GameObject("Player");
         player.transform.position = new Vector3(0, 1, 0);
         var movement = player.AddComponent<PlayerMovement>();
+        movement.speed = 20;
         var collision = player.AddComponent<PlayerCollision>();
         var cars = Enumerable.Range(1, 8).Select(i => new GameObject("Car" + i)).ToArray();
         var follow = Add<FollowPlayer>("Main Camera");

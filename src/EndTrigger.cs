@@ -8,7 +8,7 @@ public class EndTrigger : MonoBehaviour
 
     public GameManager gameManager;
 
-    void OnTriggerEneter()
+    void OnTriggerEnter()
     {
         gameManager.CompleteLevel();
     }

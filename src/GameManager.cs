@@ -16,6 +16,13 @@ public class GameManager : MonoBehaviour
 
     public GameObject[] cars = new GameObject[8];
 
+    void Start()
+    {
+        setActiveCar();
+        PlayerPrefs.SetInt("startScoring", 1);
+        PlayerPrefs.SetInt("continuedGame", 0);
+    }
+
     /// <summary>
     /// The saved "defaultCar" is 1-based, so a stored 3 shows cars[2]. The first run stores 1 and
     /// shows cars[0]. All eight slots must be filled, because each one is deactivated first.
@@ -61,6 +68,7 @@ public class GameManager : MonoBehaviour
         continueButton.gameObject.SetActive(false);
         if (!movement.enabled)
             movement.enabled = true;
+        PlayerPrefs.SetInt("startScoring", 1);
     }
 
     public void EndGame()

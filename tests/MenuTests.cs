@@ -1,28 +1,10 @@
-using System;
-using System.IO;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The stand-ins keep static state: one test at a time, each from a clean engine with the menu loaded.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class MenuTests
+public class MenuTests : SceneTest
 {
-    public MenuTests() => Scenes.Start();
-
-    static void Run(params string[] lines) => Array.ForEach(lines, Program.Run);
-
-    static void ReloadMenu()
-    {
-        SceneManager.LoadScene(0);
-        SceneManager.Apply();
-        Run("frames 1");
-    }
-
-    static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
-
     [Fact]
     public void MenuStartAppliesSavedVolumeToEveryAudioSource()
     {
@@ -50,12 +32,8 @@ public class MenuTests
     {
         bool quit = false;
         Application.quitting += () => quit = true;
-        var (output, console) = (new StringWriter(), Console.Out);
-        Console.SetOut(output);
-        Run("click Quit");
-        Console.SetOut(console);
+        Assert.Equal("QUIT", Output("click Quit").Trim());
         Assert.True(quit);
-        Assert.Equal("QUIT", output.ToString().Trim());
     }
 
     [Fact]
