@@ -16,6 +16,7 @@ public static class Program
     public static void Main()
     {
         bool quit = false;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Scenes.Start();
         Application.quitting += () => quit = true;
         Console.WriteLine("Menu loaded; commands are listed in README.md.");
@@ -44,6 +45,7 @@ public static class Program
                 case "enter": Get<Transform>(arg).gameObject.SendMessage("OnTriggerEnter"); break;
                 case "ad" when RewardBasedVideoAd.Instance.onScreen: RewardBasedVideoAd.Instance.Close(arg == "watched"); break;
                 case "ad": Console.WriteLine("no rewarded video on screen"); break;
+                case "network": Application.internetReachability = arg == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; break;
                 case "state": State(); break;
                 default: Console.WriteLine($"unknown command: '{line}'"); break;
             }
@@ -67,9 +69,9 @@ public static class Program
             var text = o.GetComponent<Text>()?.text ?? o.GetComponent<TMP_Text>()?.text;
             var value = o.GetComponent<Slider>()?.value ?? o.GetComponent<TMP_Dropdown>()?.value;
             var audio = o.GetComponent<AudioSource>();
-            Console.WriteLine(FormattableString.Invariant($"  {o.name} {o.transform.position}")
-                + (text != null ? $" text \"{text}\"" : "") + (value != null ? FormattableString.Invariant($" value {value}") : "")
-                + (audio != null ? FormattableString.Invariant($" volume {audio.volume}") + (audio.isPlaying ? " playing" : "") : ""));
+            Console.WriteLine($"  {o.name} {o.transform.position}"
+                + (text != null ? $" text \"{text}\"" : "") + (value != null ? $" value {value}" : "")
+                + (audio != null ? $" volume {audio.volume}" + (audio.isPlaying ? " playing" : "") : ""));
         }
     }
 }

@@ -36,8 +36,14 @@ public class addMobManager : MonoBehaviour
 
 
         MobileAds.Initialize(appID);
+        PlayerPrefs.SetInt("isInternet", Application.internetReachability == NetworkReachability.NotReachable ? 0 : 1);
+        if (PlayerPrefs.GetInt("isInternet") == 1)
+        {
+            RequestBanner();
+        }
         // Preloads an interstitial so the first ShowFullScreenAd call has one ready.
         RequestFullScreenAd();
+        RequestRewardBasedVideo();
     }
 
     public void RequestBanner()

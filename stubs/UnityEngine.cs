@@ -2,7 +2,6 @@
 // src/ calls, plus a frame loop (Engine) that the start and the tests drive.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -110,7 +109,7 @@ public struct Vector3
 
     public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x, y, z);
+    public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 }
 
 public static class PlayerPrefs
@@ -126,12 +125,15 @@ public static class PlayerPrefs
 
 public static class Debug
 {
-    public static void Log(object message) => Console.WriteLine(Convert.ToString(message, CultureInfo.InvariantCulture));
+    public static void Log(object message) => Console.WriteLine(message);
 }
+
+public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 public static class Application
 {
     public static event Action quitting;
+    public static NetworkReachability internetReachability;
     public static void Quit() => quitting?.Invoke();
 }
 
@@ -158,6 +160,7 @@ public static class Engine
         SceneManager.Reset();
         invokes.Clear();
         Time.time = 0;
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         PlayerPrefs.DeleteAll();
         GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
     }

@@ -55,11 +55,10 @@ public class GameTests : SceneTest
         Run("frames 30");
         Assert.True(collision.LoosePanel.active);
         Assert.Equal("5", collision.LoosePanelCount.text);
-        int frames = 30;
-        for (; SceneManager.GetActiveScene().name == "Game" && frames < 400; frames++)
-            Run("frames 1");
+        Run("frames 190");
+        Assert.Equal("1", collision.LoosePanelCount.text);
+        Run("frames 10");
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
-        Assert.InRange(frames, 220, 230);
 
         Run("click Play", "frames 50");
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
