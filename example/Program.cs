@@ -64,6 +64,8 @@ public static class Program
     {
         Console.WriteLine($"scene: {SceneManager.GetActiveScene().name}");
         Console.WriteLine("prefs: " + string.Join(", ", PlayerPrefs.Keys.Select(k => $"{k}={PlayerPrefs.GetInt(k)}")));
+        if (UnityEngine.Object.FindObjectOfType<addMobManager>() is addMobManager ads)
+            Console.WriteLine($"rewarded video ready: {ads.rewardVideoIsLoaded()}");
         foreach (var o in Engine.objects.Where(o => o.active))
         {
             var text = o.GetComponent<Text>()?.text ?? o.GetComponent<TMP_Text>()?.text;
