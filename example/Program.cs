@@ -7,10 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-/// <summary>
-/// The start: does the engine's part. Loads the menu, then reads commands, one a line, with frames of
-/// 0.02 s, until the input ends or the game quits.
-/// </summary>
+// The start: loads the menu, then runs the commands read, one a line, until the input ends or the game quits.
 public static class Program
 {
     public static void Main()

@@ -70,6 +70,7 @@ public class addMobManager : MonoBehaviour
     public void RequestFullScreenAd()
     {
         string adUnitID = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+        fullScreenAd?.Destroy();
         fullScreenAd = new InterstitialAd(adUnitID);
 
         AdRequest request = new AdRequest.Builder().Build();
@@ -107,12 +108,19 @@ public class addMobManager : MonoBehaviour
 
         if (this.rewardBasedVideo.IsLoaded())
         {
+            this.rewardBasedVideo.OnAdClosed -= onRewardedVideoAdClosed;
             this.rewardBasedVideo.OnAdClosed += onRewardedVideoAdClosed;
             this.rewardBasedVideo.OnAdRewarded += onRewardedVideoAdCompleted;
 
 
             this.rewardBasedVideo.Show();
         }
+    }
+
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdClosed -= onRewardedVideoAdClosed;
+        RewardBasedVideoAd.Instance.OnAdRewarded -= onRewardedVideoAdCompleted;
     }
 
     /// <summary>

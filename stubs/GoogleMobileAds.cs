@@ -36,6 +36,7 @@ public class InterstitialAd
     public InterstitialAd(string adUnitId) { }
     public void LoadAd(AdRequest request) => loaded = true;
     public bool IsLoaded() => loaded;
+    public void Destroy() => loaded = false;
 
     public void Show()
     {

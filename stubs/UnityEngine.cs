@@ -24,11 +24,12 @@ public class Object
         if (obj is GameObject go)
         {
             Engine.objects.Remove(go);
-            go.components.ForEach(c => c.destroyed = true);
+            go.components.ForEach(c => { c.destroyed = true; Engine.Call(c, "OnDestroy"); });
         }
         else if (obj is Component c)
             c.gameObject.components.Remove(c);
         obj.destroyed = true;
+        Engine.Call(obj, "OnDestroy");
     }
 
     public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();

@@ -9,7 +9,7 @@ public class AdTests : SceneTest
     [Fact]
     public void ContinueShowsTheVideoSkippedEndsTheRunWatchedGoesOn()
     {
-        Run("hit Obstacle (1)", "frames 30");
+        Run("click Restart", "frames 1", "hit Obstacle (1)", "frames 30");
         var output = Output("click Continue");
         Assert.Contains("[ad] banner hidden", output);
         Assert.Contains("[ad] rewarded video shown", output);
@@ -20,6 +20,7 @@ public class AdTests : SceneTest
 
         Run("ad skipped", "frames 1");
         Assert.NotNull(GameObject.Find("Obstacle (1)"));
+        Assert.Equal(2, PlayerPrefs.GetInt("startedGame"));
 
         var collision = Get<PlayerCollision>("Player");
         Run("hit Obstacle (1)", "frames 30");
